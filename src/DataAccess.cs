@@ -21,8 +21,8 @@ namespace BOSSDashboard.ServiceApi
         }
 
         /// <summary>
-        /// Returns the session token on success, otherwise the raw reply body or an exception
-        /// message.
+        /// Returns the session token on success. A 500 reply, a reply without login data or a failed
+        /// request throws.
         /// </summary>
         public async Task<string> GetToken(LoginUser _Login)
         {
@@ -52,8 +52,7 @@ namespace BOSSDashboard.ServiceApi
                     {
 
                         // Only a 500 reply skips parsing; any other status, including 401 or 404,
-                        // is parsed as a login response, and a body without loginData throws and
-                        // returns the exception message.
+                        // is parsed as a login response, and a body without loginData throws.
                         if (response.StatusCode.ToString() != "InternalServerError")
                         {
 
@@ -64,15 +63,13 @@ namespace BOSSDashboard.ServiceApi
 
                         }
                     }
-                    return Result;
+                    throw new HttpRequestException(Result, null, response.StatusCode);
                 }
 
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                // Callers get an error text in the same string as a token, so they cannot tell the
-                // two apart by type.
-                return ex.Message;
+                throw;
             }
         }
 

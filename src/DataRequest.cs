@@ -32,14 +32,14 @@ namespace BOSSDashboard.ServiceApi
             }
         }
         /// <summary>
-        /// Builds a LoginUser from fixed values and returns whatever DataAccess.GetToken yields for
-        /// it.
+        /// Builds a LoginUser from the configured OnereportUser and OnereportPassword and returns
+        /// whatever DataAccess.GetToken yields for it.
         /// </summary>
         public async Task<string> GetTokenAsync() {
             DataAccess conn = new DataAccess(_config);
             LoginUser login = new LoginUser();
-            login.userName = "user@company.example";
-            login.password = "YOUR_PASSWORD";
+            login.userName = _config.GetSection("OnereportUser").Value;
+            login.password = _config.GetSection("OnereportPassword").Value;
             return await conn.GetToken(login);
         }
         /// <summary>
@@ -281,7 +281,7 @@ namespace BOSSDashboard.ServiceApi
         }
         /// <summary>
         /// Saves a deposit in two requests, the header first and the detail second. The detail is
-        /// only sent if the header call returned a non-NotFound status with a non-empty body.
+        /// only sent if the header call returned a success status with a non-empty body.
         /// Returns 1 only when both succeed, and 0 otherwise.
         /// </summary>
         public async Task<int> AddSetoran(ServiceModel.Response.DepositDto.DepositData _Deposit, string siteCode)
@@ -308,7 +308,7 @@ namespace BOSSDashboard.ServiceApi
                 requestMessage.Content = new StringContent(json, Encoding.UTF8, "application/json");
                 HttpResponseMessage response = await client.SendAsync(requestMessage);
                 string responsecontent = response.Content.ReadAsStringAsync().Result;
-                if (responsecontent != null && response.StatusCode.ToString() != "NotFound" && responsecontent != "")
+                if (responsecontent != null && response.IsSuccessStatusCode && responsecontent != "")
                 {
                     // The result of the detail call becomes the result of the whole save, so a
                     // header that saved with a failed detail still returns 0.
@@ -319,7 +319,7 @@ namespace BOSSDashboard.ServiceApi
             }
         }
         /// <summary>
-        /// Posts one deposit detail. Returns 1 for a non-NotFound status with a non-empty body, and
+        /// Posts one deposit detail. Returns 1 for a success status with a non-empty body, and
         /// 0 otherwise. Unlike the other methods, any exception is swallowed and also returns 0.
         /// </summary>
         public async Task<int> SaveDepositDetail(ServiceModel.Response.DepositDto.transactiondepositdetailData _dep)
@@ -341,7 +341,7 @@ namespace BOSSDashboard.ServiceApi
                     requestMessage.Content = new StringContent(json, Encoding.UTF8, "application/json");
                     HttpResponseMessage response = await client.SendAsync(requestMessage);
                     string responsecontent = response.Content.ReadAsStringAsync().Result;
-                    if (responsecontent != null && response.StatusCode.ToString() != "NotFound" && responsecontent != "")
+                    if (responsecontent != null && response.IsSuccessStatusCode && responsecontent != "")
                     {
                         return 1;
                     }
@@ -389,7 +389,7 @@ namespace BOSSDashboard.ServiceApi
             }
         }
         /// <summary>
-        /// Returns 1 for any status other than InternalServerError, including 4xx responses. The
+        /// Returns 1 for a success status, and 0 for any other, including 4xx responses. The
         /// response body is not read for the result.
         /// </summary>
         public async Task<int> SaveUserRole(ServiceModel.Response.UserRole role, string token)
@@ -408,7 +408,7 @@ namespace BOSSDashboard.ServiceApi
                 requestMessage.Content = new StringContent(json, Encoding.UTF8, "application/json");
                 HttpResponseMessage response = await client.SendAsync(requestMessage);
                 string responsecontent = response.Content.ReadAsStringAsync().Result;
-                if (response.StatusCode.ToString() != "InternalServerError")
+                if (response.IsSuccessStatusCode)
                 {
                     return 1;
                 }
@@ -475,7 +475,7 @@ namespace BOSSDashboard.ServiceApi
             }
         }
         /// <summary>
-        /// Returns 1 for any status other than InternalServerError, and 0 for 500.
+        /// Returns 1 for a success status, and 0 for any other.
         /// </summary>
         public async Task<int> InsertUsers(Users users, string token)
         {
@@ -495,7 +495,7 @@ namespace BOSSDashboard.ServiceApi
                 requestMessage.Content = new StringContent(json, Encoding.UTF8, "application/json");
                 HttpResponseMessage response = await client.SendAsync(requestMessage);
                 string responsecontent = response.Content.ReadAsStringAsync().Result;
-                if (response.StatusCode.ToString() != "InternalServerError")
+                if (response.IsSuccessStatusCode)
                 {
                     return Convert.ToInt32(1);
                 }
@@ -503,7 +503,7 @@ namespace BOSSDashboard.ServiceApi
             }
         }
         /// <summary>
-        /// Returns 1 for any status other than InternalServerError, and 0 for 500. The body is not
+        /// Returns 1 for a success status, and 0 for any other. The body is not
         /// inspected.
         /// </summary>
         public async Task<int> UpdateUsers(UsersUpdate users, string token)
@@ -521,7 +521,7 @@ namespace BOSSDashboard.ServiceApi
                 requestMessage.Content = new StringContent(json, Encoding.UTF8, "application/json");
                 HttpResponseMessage response = await client.SendAsync(requestMessage);
                 string responsecontent = response.Content.ReadAsStringAsync().Result;
-                if (response.StatusCode.ToString() != "InternalServerError")
+                if (response.IsSuccessStatusCode)
                 {
                     return Convert.ToInt32(1);
                 }

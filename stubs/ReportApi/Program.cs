@@ -1,7 +1,7 @@
 // Stand-in for the reporting web API that the configuration key OnereportAPI points at, which
 // can't be had here. It serves the routes that DataAccess and DataRequest call, from records kept
 // in memory and loaded at start from data.json beside the program; what a client saves lives until
-// the process ends. Bearer tokens are not checked.
+// the process ends. Bearer tokens are checked only where roles and users are saved.
 using BOSSDashboard.ServiceModel.Model;
 using BOSSDashboard.ServiceModel.Response;
 using BOSSDashboard.ServiceModel.Response.DashboardSKDto;
@@ -56,6 +56,11 @@ namespace ReportApi
             var tokens = new Dictionary<string, Users>();
             var app = WebApplication.CreateBuilder(args).Build();
 
+            bool SignedIn(HttpRequest request)
+            {
+                return tokens.ContainsKey(request.Headers.Authorization.ToString().Replace("Bearer ", ""));
+            }
+
             void MapFilter<T>(string path, List<T> records, Func<T, string> site, Func<T, DateTime> date)
             {
                 app.MapPost(path, async (HttpRequest request) =>
@@ -102,6 +107,10 @@ namespace ReportApi
                 var role = await Read<UserRole>(request);
                 lock (store)
                 {
+                    if (!SignedIn(request))
+                    {
+                        return Results.Unauthorized();
+                    }
                     role.id = NextId(store.roles, r => r.id);
                     store.roles.Add(role);
                     return Reply(role);
@@ -115,6 +124,10 @@ namespace ReportApi
                 var user = await Read<Users>(request);
                 lock (store)
                 {
+                    if (!SignedIn(request))
+                    {
+                        return Results.Unauthorized();
+                    }
                     user.id = NextId(store.users, u => u.id);
                     store.users.Add(user);
                     return Reply(user);
@@ -125,6 +138,10 @@ namespace ReportApi
                 var update = await Read<UsersUpdate>(request);
                 lock (store)
                 {
+                    if (!SignedIn(request))
+                    {
+                        return Results.Unauthorized();
+                    }
                     var user = store.users.FirstOrDefault(u => u.id == update.id);
                     if (user == null)
                     {

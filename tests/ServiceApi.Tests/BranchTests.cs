@@ -21,16 +21,13 @@ namespace ServiceApi.Tests
         }
 
         [Fact]
-        public async Task LogIn_WrongPasswordGivesNoToken_AndABadBaseUrlGivesTheExceptionMessage()
+        public async Task LogIn_WrongPasswordAndABadBaseUrlThrow()
         {
             var access = new DataAccess(StandIn.Configuration(standIn.BaseUrl));
-            var reply = await access.GetToken(new LoginUser { userName = "user@company.example", password = "wrong" });
-            Assert.DoesNotMatch("^[0-9a-f]{32}$", reply);
-            Assert.Empty(await new DataRequest(StandIn.Configuration(standIn.BaseUrl)).GetActiveMenu(reply));
+            await Assert.ThrowsAnyAsync<Exception>(() => access.GetToken(new LoginUser { userName = "user@company.example", password = "wrong" }));
 
             var relative = new DataAccess(StandIn.Configuration("reports/"));
-            var expected = Assert.Throws<UriFormatException>(() => new Uri("reports/auth/login")).Message;
-            Assert.Equal(expected, await relative.GetToken(new LoginUser { userName = "user@company.example", password = "YOUR_PASSWORD" }));
+            await Assert.ThrowsAsync<UriFormatException>(() => relative.GetToken(new LoginUser { userName = "user@company.example", password = "YOUR_PASSWORD" }));
         }
 
         [Fact]

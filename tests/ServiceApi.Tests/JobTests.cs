@@ -44,6 +44,8 @@ namespace ServiceApi.Tests
         {
             var menus = await request.GetActiveMenu(await request.GetTokenAsync());
             Assert.Equal(new[] { "Dashboard", "Deposit" }, menus.Select(m => m.name));
+            var cashier = new DataRequest(StandIn.Configuration(standIn.BaseUrl, "cashier@company.example", "cashier-pass"));
+            Assert.Equal(new[] { "Shift report" }, (await cashier.GetActiveMenu(await cashier.GetTokenAsync())).Select(m => m.name));
         }
 
         [Fact]
@@ -52,6 +54,8 @@ namespace ServiceApi.Tests
             var token = await request.GetTokenAsync();
             Assert.Equal(new[] { "Supervisor", "Cashier" }, (await request.GetUserRole(token)).Select(r => r.name));
             Assert.Equal(1, await request.SaveUserRole(new UserRole { name = "Auditor" }, token));
+            Assert.Equal(0, await request.SaveUserRole(new UserRole { name = "Clerk" }, "expired"));
+            Assert.DoesNotContain(await request.GetUserRole(token), r => r.name == "Clerk");
             Assert.Contains(await request.GetUserRole(token), r => r.name == "Auditor" && r.id > 2);
             var links = await request.GetRoleMenuBoss(token);
             Assert.Equal(new[] { 1, 2 }, links.Where(l => l.roleId == 1).Select(l => l.menuId));
@@ -64,11 +68,13 @@ namespace ServiceApi.Tests
             var token = await request.GetTokenAsync();
             Assert.Equal(new[] { "user@company.example" }, (await request.GetUsers("S001", token)).Select(u => u.userName));
 
+            Assert.Equal(0, await request.InsertUsers(new Users { userName = "late@company.example", password = "pw", site = "S002", roleId = 2 }, "expired"));
             Assert.Equal(1, await request.InsertUsers(new Users { userName = "new@company.example", password = "pw", site = "S002", roleId = 2, status = false }, token));
             var added = (await request.GetUsers("S002", token)).Single(u => u.userName == "new@company.example");
             Assert.True(added.status);
 
             Assert.Equal(1, await request.UpdateUsers(new UsersUpdate { id = added.id, roleId = 1, status = false }, token));
+            Assert.Equal(0, await request.UpdateUsers(new UsersUpdate { id = 999, roleId = 1 }, token));
             var updated = (await request.GetUsers("S002", token)).Single(u => u.id == added.id);
             Assert.Equal(1, updated.roleId);
             Assert.False(updated.status);

@@ -30,12 +30,13 @@ namespace ServiceApi.Tests
         }
 
         /// <summary>
-        /// A configuration as a caller gives it, with OnereportAPI set to the given base URL.
+        /// A configuration as a caller gives it, with OnereportAPI set to the given base URL and
+        /// the user that GetTokenAsync logs in with.
         /// </summary>
-        public static IConfiguration Configuration(string onereportApi)
+        public static IConfiguration Configuration(string onereportApi, string user = "user@company.example", string password = "YOUR_PASSWORD")
         {
             return new ConfigurationBuilder()
-                .AddInMemoryCollection(new Dictionary<string, string> { { "OnereportAPI", onereportApi } })
+                .AddInMemoryCollection(new Dictionary<string, string> { { "OnereportAPI", onereportApi }, { "OnereportUser", user }, { "OnereportPassword", password } })
                 .Build();
         }
     }
