@@ -27,7 +27,6 @@ namespace BOSSDashboard.ServiceApi
             // UriFormatException.
             if(_config != null)
             {
-                _config = config;
                 UrlOneReport = _config.GetSection("OnereportAPI").Value;
             }
         }
@@ -84,9 +83,8 @@ namespace BOSSDashboard.ServiceApi
                     }
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                var message = e.Message;
                 throw;
             }
         }
@@ -135,7 +133,6 @@ namespace BOSSDashboard.ServiceApi
                 })
                 {
                     var _SiteDataInfo = new SiteDataInfo();
-                    var settings = new JsonSerializerSettings { DateFormatString = "yyyy-MM-dd" };
                     string json = "";
                     client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
                     client.DefaultRequestHeaders.Add("Authorization", "Bearer " + token);
@@ -159,9 +156,8 @@ namespace BOSSDashboard.ServiceApi
                     }
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                var message = e.Message;
                 throw;
             }
         }
@@ -233,9 +229,8 @@ namespace BOSSDashboard.ServiceApi
                     }
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                var message = e.Message;
                 throw;
             }
         }
@@ -273,9 +268,8 @@ namespace BOSSDashboard.ServiceApi
                     return Transaction;
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                var message = e.Message;
                 throw;
             }
         }
@@ -291,7 +285,6 @@ namespace BOSSDashboard.ServiceApi
                 Timeout = TimeSpan.FromSeconds(30)
             })
             {
-                ServiceModel.Response.DepositDto.transactiondepositData Transactiondeposit = new ServiceModel.Response.DepositDto.transactiondepositData();
                 // This mutates the caller's DepositData. The header date is stamped with local
                 // DateTime.Now, and the site code is written into both the header and the detail
                 // before sending.
@@ -348,9 +341,8 @@ namespace BOSSDashboard.ServiceApi
                     return 0;
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                var message = e.Message;
                 return 0;
             }
         }
@@ -383,7 +375,6 @@ namespace BOSSDashboard.ServiceApi
                 }
                 else
                 {
-                    var _UserRoleTemp = new List<ServiceModel.Response.UserRole>();
                     return _UserRole;
                 }
             }
@@ -394,7 +385,6 @@ namespace BOSSDashboard.ServiceApi
         /// </summary>
         public async Task<int> SaveUserRole(ServiceModel.Response.UserRole role, string token)
         {
-            var _UserRoleTemp = new List<ServiceModel.Response.UserRole>();
             using (HttpClient client = new HttpClient()
             {
                 Timeout = TimeSpan.FromSeconds(30)
@@ -407,7 +397,6 @@ namespace BOSSDashboard.ServiceApi
                 var requestMessage = new HttpRequestMessage(HttpMethod.Post, builder.Uri);
                 requestMessage.Content = new StringContent(json, Encoding.UTF8, "application/json");
                 HttpResponseMessage response = await client.SendAsync(requestMessage);
-                string responsecontent = response.Content.ReadAsStringAsync().Result;
                 if (response.IsSuccessStatusCode)
                 {
                     return 1;
@@ -494,10 +483,9 @@ namespace BOSSDashboard.ServiceApi
                 var requestMessage = new HttpRequestMessage(HttpMethod.Post, builder.Uri);
                 requestMessage.Content = new StringContent(json, Encoding.UTF8, "application/json");
                 HttpResponseMessage response = await client.SendAsync(requestMessage);
-                string responsecontent = response.Content.ReadAsStringAsync().Result;
                 if (response.IsSuccessStatusCode)
                 {
-                    return Convert.ToInt32(1);
+                    return 1;
                 }
                 return 0;
             }
@@ -520,10 +508,9 @@ namespace BOSSDashboard.ServiceApi
                 var requestMessage = new HttpRequestMessage(HttpMethod.Post, builder.Uri);
                 requestMessage.Content = new StringContent(json, Encoding.UTF8, "application/json");
                 HttpResponseMessage response = await client.SendAsync(requestMessage);
-                string responsecontent = response.Content.ReadAsStringAsync().Result;
                 if (response.IsSuccessStatusCode)
                 {
-                    return Convert.ToInt32(1);
+                    return 1;
                 }
                 return 0;
             }
@@ -554,7 +541,7 @@ namespace BOSSDashboard.ServiceApi
                     // Returns an empty list for 500 or 404. Any other status is deserialized, and
                     // an empty body then yields null. StatusCode.ToString() never returns null, so
                     // the null test never decides the result.
-                    if (httpResult.ToString() == "InternalServerError" || httpResult.ToString() == "NotFound" || httpResult == null)
+                    if (httpResult == "InternalServerError" || httpResult == "NotFound" || httpResult == null)
                     {
                         return _Transactions;
                     }
@@ -565,9 +552,8 @@ namespace BOSSDashboard.ServiceApi
                     }
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                var message = e.Message;
                 throw;
             }
         }
@@ -605,9 +591,8 @@ namespace BOSSDashboard.ServiceApi
                     return settlement;
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                var message = e.Message;
                 throw;
             }
         }
@@ -626,7 +611,6 @@ namespace BOSSDashboard.ServiceApi
                 })
                 {
                     var settlement = new Settlement();
-                    var settings = new JsonSerializerSettings { };
                     string json = "";
                     client.DefaultRequestHeaders.Add("Authorization", "Bearer " + token);
                     client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
@@ -643,9 +627,8 @@ namespace BOSSDashboard.ServiceApi
                     return settlement;
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                var message = e.Message;
                 throw;
             }
         }
@@ -680,9 +663,8 @@ namespace BOSSDashboard.ServiceApi
                     return result;
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                var message = e.Message;
                 throw;
             }
         }
@@ -701,7 +683,6 @@ namespace BOSSDashboard.ServiceApi
                 })
                 {
                     var result = new Limitasi();
-                    var settings = new JsonSerializerSettings { };
                     string json = "";
                     client.DefaultRequestHeaders.Add("Authorization", "Bearer " + token);
                     client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
@@ -718,9 +699,8 @@ namespace BOSSDashboard.ServiceApi
                     return result;
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                var message = e.Message;
                 throw;
             }
         }
@@ -756,9 +736,8 @@ namespace BOSSDashboard.ServiceApi
                     return res;
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                var message = e.Message;
                 throw;
             }
         }
@@ -792,9 +771,8 @@ namespace BOSSDashboard.ServiceApi
                     return res;
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                var message = e.Message;
                 throw;
             }
         }
@@ -813,7 +791,6 @@ namespace BOSSDashboard.ServiceApi
                 })
                 {
                     var res = new TankDeliverySK();
-                    var settings = new JsonSerializerSettings { };
                     string json = "";
                     client.DefaultRequestHeaders.Add("Authorization", "Bearer " + token);
                     client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
@@ -830,9 +807,8 @@ namespace BOSSDashboard.ServiceApi
                     return res;
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                var message = e.Message;
                 throw;
             }
         }
@@ -851,7 +827,6 @@ namespace BOSSDashboard.ServiceApi
                 })
                 {
                     var _Tank = new List<Tank>();
-                    var settings = new JsonSerializerSettings { DateFormatString = "yyyy-MM-dd" };
                     string json = "";
                     client.DefaultRequestHeaders.Add("Authorization", "Bearer " + token);
                     client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
@@ -868,9 +843,8 @@ namespace BOSSDashboard.ServiceApi
                     return _Tank;
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                var message = e.Message;
                 throw;
             }
         }
@@ -907,9 +881,8 @@ namespace BOSSDashboard.ServiceApi
                     return _Terra;
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                var message = e.Message;
                 throw;
             }
         }
@@ -946,9 +919,8 @@ namespace BOSSDashboard.ServiceApi
                     return _Terra;
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                var message = e.Message;
                 throw;
             }
         }
@@ -985,9 +957,8 @@ namespace BOSSDashboard.ServiceApi
                     return _LimitasiConfig;
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                var message = e.Message;
                 throw;
             }
         }
@@ -1025,9 +996,8 @@ namespace BOSSDashboard.ServiceApi
                     return _LimitasiConfig;
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                var message = e.Message;
                 throw;
             }
         }
