@@ -31,19 +31,19 @@ namespace BOSSDashboard.ServiceApi
                 using (var client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) })
                 {
 
-                    string GetURL = _config.GetSection("OnereportAPI").Value;
-                    string SyncData = JsonConvert.SerializeObject(_Login);
+                    string UrlOneReport = _config.GetSection("OnereportAPI").Value;
+                    string json = JsonConvert.SerializeObject(_Login);
                   
                     client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
 
                     // The configured value must end with a slash, since "auth/login" is appended
                     // by plain string joining; a relative or empty value makes the Uri constructor
                     // throw, which lands in the catch.
-                    UriBuilder builder = new UriBuilder(new Uri(GetURL + "auth/login"));
+                    UriBuilder builder = new UriBuilder(new Uri(UrlOneReport + "auth/login"));
                     var method = new HttpMethod("POST");
                     var request = new HttpRequestMessage(method, builder.Uri)
                     {
-                        Content = new StringContent(SyncData, Encoding.UTF8, "application/json")
+                        Content = new StringContent(json, Encoding.UTF8, "application/json")
                     };
                     var response = await client.SendAsync(request);
 

@@ -937,11 +937,11 @@ namespace BOSSDashboard.ServiceApi
                     Timeout = TimeSpan.FromSeconds(60)
                 })
                 {
-                    FilteringReport.FilterLimitasi FilterPeriod = new FilteringReport.FilterLimitasi();
-                    FilterPeriod.Site = site;
+                    FilteringReport.FilterLimitasi FilterLimitasi = new FilteringReport.FilterLimitasi();
+                    FilterLimitasi.Site = site;
                     var _LimitasiConfig = new List<ServiceModel.Response.LimitasiConfig>();
                     var settings = new JsonSerializerSettings { DateFormatString = "yyyy-MM-dd" };
-                    string json = Newtonsoft.Json.JsonConvert.SerializeObject(FilterPeriod, settings);
+                    string json = Newtonsoft.Json.JsonConvert.SerializeObject(FilterLimitasi, settings);
                     client.DefaultRequestHeaders.Add("Authorization", "Bearer " + token);
                     client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
                     UriBuilder builder = new UriBuilder(new Uri(UrlOneReport + $"limitasi/GetLimitasiSite?site={site}"));
@@ -975,10 +975,10 @@ namespace BOSSDashboard.ServiceApi
                     Timeout = TimeSpan.FromSeconds(60)
                 })
                 {
-                    FilteringReport.FilterLimitasi FilterPeriod = new FilteringReport.FilterLimitasi();
+                    FilteringReport.FilterLimitasi FilterLimitasi = new FilteringReport.FilterLimitasi();
                     var _LimitasiConfig = new ServiceModel.Response.LimitasiConfig();
                     var settings = new JsonSerializerSettings { DateFormatString = "yyyy-MM-dd" };
-                    string json = Newtonsoft.Json.JsonConvert.SerializeObject(FilterPeriod, settings);
+                    string json = Newtonsoft.Json.JsonConvert.SerializeObject(FilterLimitasi, settings);
                     client.DefaultRequestHeaders.Add("Authorization", "Bearer " + token);
                     client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
                     UriBuilder builder = new UriBuilder(new Uri(UrlOneReport + $"limitasi/GetLimitasibyId?id={id}"));
