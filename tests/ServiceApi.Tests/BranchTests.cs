@@ -8,7 +8,7 @@ using Xunit;
 namespace ServiceApi.Tests
 {
     /// <summary>
-    /// The branches the jobs rest on: failed log-ins, and NotFound replies.
+    /// The branches the calls rest on: failed log-ins, and NotFound replies.
     /// </summary>
     [Collection("stand-in")]
     public class BranchTests

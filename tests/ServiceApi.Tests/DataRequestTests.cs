@@ -10,17 +10,17 @@ using Xunit;
 namespace ServiceApi.Tests
 {
     /// <summary>
-    /// One test for each job in the job list, through DataAccess and DataRequest against the
+    /// The library's calls, made through DataAccess and DataRequest against the
     /// stand-in, asserting what its data.json holds for the input.
     /// </summary>
     [Collection("stand-in")]
-    public class JobTests
+    public class DataRequestTests
     {
         private const string TokenPattern = "^[0-9a-f]{32}$";
         private readonly StandIn standIn;
         private readonly DataRequest request;
 
-        public JobTests(StandIn standIn)
+        public DataRequestTests(StandIn standIn)
         {
             this.standIn = standIn;
             request = new DataRequest(StandIn.Configuration(standIn.BaseUrl));
